@@ -1,3 +1,4 @@
+using TELRIVIA.MLV5.MLWebAPI;
 using System;
 using System.Linq;
 using System.ServiceModel.Web;

@@ -1,3 +1,4 @@
+using TELRIVIA.MLV5.MLWebAPI;
 using System.Globalization;
 using System.Diagnostics;
 
