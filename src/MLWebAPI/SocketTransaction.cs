@@ -95,6 +95,7 @@ namespace TELRIVIA.MLV5.MLWebAPI
                             numberOfReadBytes = stream.Read(receive, readSize, receiveSize);
                             if (numberOfReadBytes == 0)
                             {
+                                responseCode = TransactionResult.ReceiveError;
                                 break;
                             }
                             readSize += receiveSize;

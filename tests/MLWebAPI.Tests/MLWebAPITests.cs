@@ -6,6 +6,7 @@ namespace TELRIVIA.MLV5.MLWebAPI.Tests
     using System.Net.Sockets;
     using System.Text;
     using System.Threading;
+    using System.Threading.Tasks;
     using System.Xml.Linq;
     using Xunit;
 
@@ -134,9 +135,10 @@ namespace TELRIVIA.MLV5.MLWebAPI.Tests
         }
 
         [Theory]
-        [InlineData("GS\t0\t1\t1\t")]
-        [InlineData("OP\t0\t1\t1")]
-        public void WrongReplyAnswersAnyError(string reply)
+        [InlineData("\x02GS\t0\t1\t1\t\x03", "105")]
+        [InlineData("\x02OP\t0\t1\t1\x03", "105")]
+        [InlineData("", "103")]
+        public void WrongReplyAnswersItsError(string reply, string responseCode)
         {
             TcpListener listener = new TcpListener(IPAddress.Loopback, 1024);
             listener.Start();
@@ -148,14 +150,15 @@ namespace TELRIVIA.MLV5.MLWebAPI.Tests
                     while (stream.ReadByte() != 0x03)
                     {
                     }
-                    byte[] bytes = Encoding.UTF8.GetBytes("\x02" + reply + "\x03");
+                    byte[] bytes = Encoding.UTF8.GetBytes(reply);
                     stream.Write(bytes, 0, bytes.Length);
                 }
             }, null);
             try
             {
-                XElement result = ServiceFixture.Call("Output?LayoutFile=a.mllay&Type=0&Data=x&Param=&PrinterDriver=P1");
-                Assert.Equal("105", (string)result.Element("ResponseCode"));
+                Task<XElement> call = Task.Run(() => ServiceFixture.Call("Output?LayoutFile=a.mllay&Type=0&Data=x&Param=&PrinterDriver=P1"));
+                Assert.True(call.Wait(30000), "no answer");
+                Assert.Equal(responseCode, (string)call.Result.Element("ResponseCode"));
             }
             finally
             {

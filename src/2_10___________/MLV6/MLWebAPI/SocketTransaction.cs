@@ -114,7 +114,10 @@ namespace TELRIVIA.MLV6.MLWebAPI
                             Array.Resize(ref recvBytes, nowAvail + offset);
 
                             if (stream.Read(recvBytes, offset, nowAvail) == (int)TransactionResult.Success)
+                            {
+                                result = TransactionResult.ReceiveError;
                                 break;
+                            }
 
                             offset += nowAvail;
 
