@@ -24,9 +24,9 @@ namespace TELRIVIA.MLV6.MLWebAPI
             string PrinterDriver
             )
         {
-            string cmdMessage = string.Join(_separator, "OP", LayoutFile, Type, Data, Param, PrinterDriver);
+            string cmdMessage = string.Join(_separator, OutputResult.Header, LayoutFile, Type, Data, Param, PrinterDriver);
 
-            LogWebAPI.WriteEntry(string.Format(EventLogString.OutputRequestReceived, cmdMessage, "OP", LayoutFile, Type, Data, Param, PrinterDriver), EventLogEntryType.Information);
+            LogWebAPI.WriteEntry(string.Format(EventLogString.OutputRequestReceived, cmdMessage, OutputResult.Header, LayoutFile, Type, Data, Param, PrinterDriver), EventLogEntryType.Information);
 
             string respMessage = string.Empty;
             OutputResult result = new OutputResult();
@@ -34,12 +34,11 @@ namespace TELRIVIA.MLV6.MLWebAPI
 
             try
             {
-                SocketTransaction st = new SocketTransaction();
-                int responseCode = st.Transaction(cmdMessage, out respMessage, out innerExceptionObject);
-                if (responseCode == (int)TransactionResult.Success)
+                int responseCode = new SocketTransaction().Transaction(cmdMessage, out respMessage, out innerExceptionObject);
+                if (responseCode == TransactionResult.Success)
                 {
                     string[] param = respMessage.Split(_separator.ToCharArray());
-                    if ((param.Length == 5) && (param[0] == "OP"))
+                    if ((param.Length == 5) && (param[0] == OutputResult.Header))
                     {
                         result.ResponseCode = param[1];
                         result.ID = param[2];
@@ -59,14 +58,14 @@ namespace TELRIVIA.MLV6.MLWebAPI
             }
             catch (Exception ex)
             {
-                result.ResponseCode = ((int)TransactionResult.AnyError).ToString(CultureInfo.InvariantCulture);
+                result.ResponseCode = TransactionResult.AnyError.ToString(CultureInfo.InvariantCulture);
                 result.ID = "0";
                 result.RecordCount = "0";
                 innerExceptionObject = ex;
             }
 
             LogWebAPI.WriteEntry(
-                string.Format(EventLogString.OutputResponseSend, respMessage, "OP", result.ID, result.RecordCount, result.ResponseCode, TransactionResult.GetMessage(result.ResponseCode, new object[] { innerExceptionObject })),
+                string.Format(EventLogString.OutputResponseSend, respMessage, OutputResult.Header, result.ID, result.RecordCount, result.ResponseCode, TransactionResult.GetMessage(result.ResponseCode, new object[] { innerExceptionObject })),
                 TransactionResult.GetLogEntryType(result.ResponseCode)
             );
 
@@ -82,9 +81,9 @@ namespace TELRIVIA.MLV6.MLWebAPI
             string RecordNo
             )
         {
-            string cmdMessage = string.Join(_separator, "GS", ID, RecordNo);
+            string cmdMessage = string.Join(_separator, GetStatusResult.Header, ID, RecordNo);
 
-            LogWebAPI.WriteEntry(string.Format(EventLogString.GetStatusRequestReceived, cmdMessage, "GS", ID, RecordNo), EventLogEntryType.Information);
+            LogWebAPI.WriteEntry(string.Format(EventLogString.GetStatusRequestReceived, cmdMessage, GetStatusResult.Header, ID, RecordNo), EventLogEntryType.Information);
 
             string respMessage = string.Empty;
             GetStatusResult result = new GetStatusResult(ID, RecordNo);
@@ -93,12 +92,11 @@ namespace TELRIVIA.MLV6.MLWebAPI
 
             try
             {
-                SocketTransaction st = new SocketTransaction();
-                int responseCode = st.Transaction(cmdMessage, out respMessage, out innerExceptionObject);
-                if (responseCode == (int)TransactionResult.Success)
+                int responseCode = new SocketTransaction().Transaction(cmdMessage, out respMessage, out innerExceptionObject);
+                if (responseCode == TransactionResult.Success)
                 {
                     string[] param = respMessage.Split(_separator.ToCharArray());
-                    if ((param.Length == 5) && (param[0] == "GS"))
+                    if ((param.Length == 5) && (param[0] == GetStatusResult.Header))
                     {
                         result.ResponseCode = param[1];
                         result.ID = param[2];
@@ -116,12 +114,12 @@ namespace TELRIVIA.MLV6.MLWebAPI
             }
             catch (Exception ex)
             {
-                result.ResponseCode = ((int)TransactionResult.AnyError).ToString(CultureInfo.InvariantCulture);
+                result.ResponseCode = TransactionResult.AnyError.ToString(CultureInfo.InvariantCulture);
                 innerExceptionObject = ex;
             }
 
             LogWebAPI.WriteEntry(
-                string.Format(EventLogString.GetStatusResponseSend, respMessage, "GS", result.ID, result.RecordNo, result.ResponseCode, TransactionResult.GetMessage(result.ResponseCode, new object[] { innerExceptionObject })),
+                string.Format(EventLogString.GetStatusResponseSend, respMessage, GetStatusResult.Header, result.ID, result.RecordNo, result.ResponseCode, TransactionResult.GetMessage(result.ResponseCode, new object[] { innerExceptionObject })),
                 TransactionResult.GetLogEntryType(result.ResponseCode)
             );
 
@@ -140,9 +138,9 @@ namespace TELRIVIA.MLV6.MLWebAPI
             string CommandType
             )
         {
-            string cmdMessage = string.Join(_separator, "MC", LayoutFile, Type, Data, Param, CommandType);
+            string cmdMessage = string.Join(_separator, MakeCommandResult.Header, LayoutFile, Type, Data, Param, CommandType);
 
-            LogWebAPI.WriteEntry(string.Format(EventLogString.MakeCommandRequestReceived, cmdMessage, "MC", LayoutFile, Type, Data, Param, CommandType), EventLogEntryType.Information);
+            LogWebAPI.WriteEntry(string.Format(EventLogString.MakeCommandRequestReceived, cmdMessage, MakeCommandResult.Header, LayoutFile, Type, Data, Param, CommandType), EventLogEntryType.Information);
 
             string respMessage = string.Empty;
             string logMessage = string.Empty;
@@ -150,9 +148,9 @@ namespace TELRIVIA.MLV6.MLWebAPI
 
             Exception innerExceptionObject = null;
 
-            if (!string.IsNullOrEmpty(CommandType) && (CommandType.ToUpper(CultureInfo.InvariantCulture) == "C0"))
+            if (!string.IsNullOrEmpty(CommandType) && (CommandType.ToUpper(CultureInfo.InvariantCulture) == MakeCommandResult.BinaryMessage))
             {
-                result.ResponseCode = ((int)TransactionResult.BinaryCommand).ToString(CultureInfo.InvariantCulture);
+                result.ResponseCode = TransactionResult.BinaryCommand.ToString(CultureInfo.InvariantCulture);
                 result.ID = "0";
                 result.RecordCount = "0";
                 logMessage = TransactionResultString._051_MessageBinaryCommand;
@@ -161,12 +159,11 @@ namespace TELRIVIA.MLV6.MLWebAPI
             {
                 try
                 {
-                    var st = new SocketTransaction();
-                    int responseCode = st.Transaction(cmdMessage, out respMessage, out innerExceptionObject);
-                    if (responseCode == (int)TransactionResult.Success)
+                    int responseCode = new SocketTransaction().Transaction(cmdMessage, out respMessage, out innerExceptionObject);
+                    if (responseCode == TransactionResult.Success)
                     {
                         string[] param = respMessage.Split(_separator.ToCharArray());
-                        if ((param.Length == 5) && (param[0] == "MC"))
+                        if ((param.Length == 5) && (param[0] == MakeCommandResult.Header))
                         {
                             result.ResponseCode = param[1];
                             result.ID = param[2];
@@ -186,7 +183,7 @@ namespace TELRIVIA.MLV6.MLWebAPI
                 }
                 catch (Exception ex)
                 {
-                    result.ResponseCode = ((int)TransactionResult.AnyError).ToString(CultureInfo.InvariantCulture);
+                    result.ResponseCode = TransactionResult.AnyError.ToString(CultureInfo.InvariantCulture);
                     result.ID = "0";
                     result.RecordCount = "0";
                     innerExceptionObject = ex;
@@ -196,7 +193,7 @@ namespace TELRIVIA.MLV6.MLWebAPI
             }
 
             LogWebAPI.WriteEntry(
-                string.Format(EventLogString.MakeCommandResponseSend, respMessage, "MC", result.ID, result.RecordCount, result.ResponseCode, logMessage),
+                string.Format(EventLogString.MakeCommandResponseSend, respMessage, MakeCommandResult.Header, result.ID, result.RecordCount, result.ResponseCode, logMessage),
                 TransactionResult.GetLogEntryType(result.ResponseCode)
             );
 
@@ -212,9 +209,9 @@ namespace TELRIVIA.MLV6.MLWebAPI
             string RecordNo
             )
         {
-            string cmdMessage = string.Join(_separator, "GC", ID, RecordNo);
+            string cmdMessage = string.Join(_separator, GetCommandResult.Header, ID, RecordNo);
 
-            LogWebAPI.WriteEntry(string.Format(EventLogString.GetCommandRequestReceived, cmdMessage, "GC", ID, RecordNo), EventLogEntryType.Information);
+            LogWebAPI.WriteEntry(string.Format(EventLogString.GetCommandRequestReceived, cmdMessage, GetCommandResult.Header, ID, RecordNo), EventLogEntryType.Information);
 
             string respMessage = string.Empty;
             GetCommandResult result = new GetCommandResult(ID, RecordNo);
@@ -223,12 +220,11 @@ namespace TELRIVIA.MLV6.MLWebAPI
 
             try
             {
-                var st = new SocketTransaction();
-                int responseCode = st.Transaction(cmdMessage, out respMessage, out innerExceptionObject);
-                if (responseCode == (int)TransactionResult.Success)
+                int responseCode = new SocketTransaction().Transaction(cmdMessage, out respMessage, out innerExceptionObject);
+                if (responseCode == TransactionResult.Success)
                 {
                     string[] param = respMessage.Split(_separator.ToCharArray());
-                    if ((param.Length == 5) && (param[0] == "GC"))
+                    if ((param.Length == 5) && (param[0] == GetCommandResult.Header))
                     {
                         result.ResponseCode = param[1];
                         result.ID = param[2];
@@ -247,12 +243,12 @@ namespace TELRIVIA.MLV6.MLWebAPI
             }
             catch (Exception ex)
             {
-                result.ResponseCode = ((int)TransactionResult.AnyError).ToString(CultureInfo.InvariantCulture);
+                result.ResponseCode = TransactionResult.AnyError.ToString(CultureInfo.InvariantCulture);
                 innerExceptionObject = ex;
             }
 
             LogWebAPI.WriteEntry(
-                string.Format(EventLogString.GetCommandResponseSend, respMessage, "GC", result.ID, result.RecordNo, result.ResponseCode, TransactionResult.GetMessage(result.ResponseCode, new object[] { innerExceptionObject })),
+                string.Format(EventLogString.GetCommandResponseSend, respMessage, GetCommandResult.Header, result.ID, result.RecordNo, result.ResponseCode, TransactionResult.GetMessage(result.ResponseCode, new object[] { innerExceptionObject })),
                 TransactionResult.GetLogEntryType(result.ResponseCode)
             );
 

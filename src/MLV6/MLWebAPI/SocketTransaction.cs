@@ -113,7 +113,7 @@ namespace TELRIVIA.MLV6.MLWebAPI
                         do {
                             Array.Resize(ref recvBytes, nowAvail + offset);
 
-                            if (stream.Read(recvBytes, offset, nowAvail) == (int)TransactionResult.Success)
+                            if (stream.Read(recvBytes, offset, nowAvail) == 0)
                             {
                                 result = TransactionResult.ReceiveError;
                                 break;
@@ -126,7 +126,7 @@ namespace TELRIVIA.MLV6.MLWebAPI
                         respMessage = _encode.GetString(recvBytes);
 
                         int startPos = respMessage.IndexOf(STX);
-                        if (startPos >= (int)TransactionResult.Success)
+                        if (startPos >= 0)
                         {
                             int endPos = respMessage.IndexOf(ETX);
                             if (endPos > startPos)
