@@ -12,11 +12,11 @@ namespace TELRIVIA.MLV6.MLWebAPI
         {
             try
             {
-                if (!EventLog.SourceExists("MLV6MLWebAPI"))
+                if (!EventLog.SourceExists(_sourceName))
                 {
-                    EventLog.CreateEventSource("MLV6MLWebAPI", "MLV6MLWebAPI");
+                    EventLog.CreateEventSource(_sourceName, _logName);
                 }
-                EventLog.WriteEntry("MLV6MLWebAPI", message, type);
+                EventLog.WriteEntry(_sourceName, message, type);
             }
             catch (Exception)
             {

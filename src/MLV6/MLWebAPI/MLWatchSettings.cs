@@ -34,8 +34,8 @@ namespace TELRIVIA.MLV6.MLWebAPI
         {
             string prefix = "mlws";
 
-            string portNode = string.Format("//{0}:NetworkWatchSettings/{1}:PortNumber", prefix, prefix);
-            string encodeNode = string.Format("//{0}:NetworkWatchSettings/{1}:MessageEncodingName", prefix, prefix);
+            string portPath = string.Format("//{0}:NetworkWatchSettings/{1}:PortNumber", prefix, prefix);
+            string encodePath = string.Format("//{0}:NetworkWatchSettings/{1}:MessageEncodingName", prefix, prefix);
 
             try
             {
@@ -45,10 +45,10 @@ namespace TELRIVIA.MLV6.MLWebAPI
                 var nsmgr = new XmlNamespaceManager(xmlDocument.NameTable);
                 nsmgr.AddNamespace(prefix, xmlDocument.DocumentElement.NamespaceURI);
 
-                var portElement = xmlDocument.SelectSingleNode(portNode, nsmgr);
+                var portElement = xmlDocument.SelectSingleNode(portPath, nsmgr);
                 _port = int.Parse(portElement.InnerText, CultureInfo.InvariantCulture);
 
-                var encodeElement = xmlDocument.SelectSingleNode(encodeNode, nsmgr);
+                var encodeElement = xmlDocument.SelectSingleNode(encodePath, nsmgr);
                 _encode = encodeElement.InnerText;
             }
             catch
