@@ -16,8 +16,8 @@ namespace TELRIVIA.MLV5.MLWebAPI
 
         public MLWatchSettings()
         {
-            string pa = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData);
-            string path = Path.Combine(pa, @"TELRIVIA\MLV5\MLWatchSettings.xml");
+            string commonAppData = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData);
+            string path = Path.Combine(commonAppData, @"TELRIVIA\MLV5\MLWatchSettings.xml");
             this.Load(path);
         }
 

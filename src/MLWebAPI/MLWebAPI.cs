@@ -140,8 +140,8 @@ namespace TELRIVIA.MLV5.MLWebAPI
                 string.Format(
                 EventLogString.MakeCommandRequestReceived, requestMessage, MakeCommandResult.Header, LayoutFile, Type, Data, Param, CommandType),
                 EventLogEntryType.Information);
+            string logMessage = string.Empty;
             string responseMessage = string.Empty;
-            string resultMessage = string.Empty;
             MakeCommandResult result = new MakeCommandResult();
             Exception innerException = null;
 
@@ -151,17 +151,17 @@ namespace TELRIVIA.MLV5.MLWebAPI
                 result.ResponseCode = TransactionResult.BinaryCommand.ToString(CultureInfo.InvariantCulture);
                 result.ID = 0.ToString(CultureInfo.InvariantCulture);
                 result.RecordCount = 0.ToString(CultureInfo.InvariantCulture);
-                responseMessage = TransactionResultString._051_MessageBinaryCommand;
+                logMessage = TransactionResultString._051_MessageBinaryCommand;
             }
             else
             {
                 try
                 {
-                    int responseCode = new SocketTransaction().Transaction(requestMessage, out resultMessage, out innerException);
+                    int responseCode = new SocketTransaction().Transaction(requestMessage, out responseMessage, out innerException);
 
                     if (responseCode == TransactionResult.Success)
                     {
-                        string[] replyMessage = resultMessage.Split(_separator[0]);
+                        string[] replyMessage = responseMessage.Split(_separator[0]);
                         if (replyMessage.Length == 5 && replyMessage[0] == MakeCommandResult.Header)
                         {
                             result.ResponseCode = replyMessage[1];
@@ -187,18 +187,18 @@ namespace TELRIVIA.MLV5.MLWebAPI
                     result.RecordCount = 0.ToString(CultureInfo.InvariantCulture);
                     innerException = ex;
                 }
-                responseMessage = TransactionResult.GetMessage(result.ResponseCode, new object[] { innerException });
+                logMessage = TransactionResult.GetMessage(result.ResponseCode, new object[] { innerException });
             }
 
             LogWebAPI.WriteEntry(
                 string.Format(
                 EventLogString.MakeCommandResponseSend,
-                resultMessage,
+                responseMessage,
                 MakeCommandResult.Header,
                 result.ID,
                 result.RecordCount,
                 result.ResponseCode,
-                responseMessage),
+                logMessage),
                 TransactionResult.GetLogEntryType(result.ResponseCode));
 
             return result;
