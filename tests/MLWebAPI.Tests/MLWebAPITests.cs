@@ -59,7 +59,7 @@ namespace TELRIVIA.MLV5.MLWebAPI.Tests
     }
 
     [Collection("MLWebAPI")]
-    public class JobTests : IClassFixture<MLWatchFixture>
+    public class CallTests : IClassFixture<MLWatchFixture>
     {
         static XElement Output(string data)
         {
